@@ -56,7 +56,7 @@ public class DataStorage : MonoBehaviour {
 	
 	public int Level()
 	{
-		return 11;
+		return PlayerPrefs.GetInt ("Level");
 	}
 
 	public void FreeMode(int level)

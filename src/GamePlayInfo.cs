@@ -10,7 +10,7 @@ public class GamePlayInfo : MonoBehaviour {
 	public static GamePlayInfo instance;
 
 	public GameManager game_manager;
-	public EVP.VehicleManager		vehicle_manage;
+	public VehicleManager			vehicle_manage;
 	public VehicleControl           vc;
 	public SingleControl			single_controls;
 	public DualControl              dual_controls;

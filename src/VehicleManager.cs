@@ -13,9 +13,9 @@ public class VehicleManager : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        // Mode 1 starts at the current task's position and Euler rotation; any other mode uses the
+        // Main mode (0) starts at the current task's position and Euler rotation; free mode uses the
         // free-roam marker.
-        if (DataStorage.instance.current_mode == 1)
+        if (DataStorage.instance.current_mode == 0)
         {
             players[0].transform.position = GamePlayInfo.instance.current_task.Positions();
             players[0].transform.rotation = Quaternion.Euler(GamePlayInfo.instance.current_task.Rotations());
