@@ -94,7 +94,9 @@ namespace UnityEngine
 				else if (coroutine.frame != frame_count && (coroutine.operation != null ? coroutine.operation.isDone : clock >= coroutine.resume_at))
 					Step(coroutine);
 			}
-			if (async_load != null && (async_load.progress = Math.Min(1f, async_load.progress + 0.25f)) >= 1f)
+			if (async_load != null)
+				async_load.progress = Math.Min(1f, async_load.progress + 0.25f);
+			if (async_load != null && async_load.progress >= 1f)
 			{
 				async_load.isDone = true;
 				pending_level = async_load.level;
