@@ -72,7 +72,7 @@ namespace UnityEngine
 			clock += Time.deltaTime;
 			var running = scripts.FindAll(s => s.awoken && s.enabled && !s.destroyed && s.gameObject.activeInHierarchy);
 			foreach (var script in running)
-				if (!script.started && Live(script))
+				if (!script.started && script.enabled && Live(script))
 				{
 					script.started = true;
 					if (Send(script, "Start") is IEnumerator routine)
