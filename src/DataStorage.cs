@@ -28,10 +28,10 @@ public class DataStorage : MonoBehaviour {
 		instance = this;
 
 		DontDestroyOnLoad (gameObject);
-		// These run on every first Awake, so both volumes start at 0.5 and vehicle 0 is always
+		// These run on every first Awake: unset volumes start at 0.5 and vehicle 0 is always
 		// marked unlocked.
-		SoundVolume (0.5f);
-		MusicVolume (0.5f);
+		SoundVolume (PlayerPrefs.GetFloat ("Sound", 0.5f));
+		MusicVolume (PlayerPrefs.GetFloat ("Music", 0.5f));
 		VehicleStatus (0, 1);
 	}
 

@@ -93,11 +93,13 @@ public class LadderMovement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts both sections back at their Start positions and zeroes the first slider.
+	/// Puts both sections back at their Start positions, zeroes the first slider and hands input
+	/// back to the second section.
 	/// </summary>
 	public void ResetValues()
 	{
 		slider_info.slider.value = 0f;
+		third_ladder_check = false;
        
         second_ladder_axis[index]=second_ladder=second_reset_values;
         third_ladder_axis[index] = third_ladder = third_reset_values;

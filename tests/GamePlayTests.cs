@@ -162,6 +162,12 @@ public class GamePlayTests : PlayTest {
 		Assert.False (Shown ("ladder_controls"));
 		Assert.Equal (0f, second.localPosition.z);
 		Assert.Equal (1f, second.localPosition.y);
+
+		// Closed while the third section held control, the second takes input again.
+		Run ("ladder_slider Slider.value 1", "frames 20", "game_manager GameManager.LadderControls false");
+		Run ("game_manager GameManager.LadderControls true", "ladder_slider Slider.value 1", "frames 4");
+		Assert.Equal (1f, second.localPosition.z);
+		Assert.Equal (0f, third.localPosition.z);
 	}
 
 	[Fact]

@@ -29,6 +29,13 @@ public class MenuTests : PlayTest {
 		Assert.Equal (0.2f, data.SoundVolume ());
 		Assert.Equal (4, data.Level ());
 		Assert.Equal (DrivingControl.DualControl, data.DrivingMode ());
+
+		// A restart keeps the saved volume.
+		Run ("destroy data_storage", "frames 1");
+		DataStorage.instance = null;
+		Engine.Load (0);
+		Assert.Equal (0.2f, DataStorage.instance.SoundVolume ());
+		Assert.Equal (0.5f, DataStorage.instance.MusicVolume ());
 	}
 
 	[Fact]

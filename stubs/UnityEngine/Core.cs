@@ -78,7 +78,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static int GetInt(string key) { return prefs.TryGetValue(key, out object value) && value is int i ? i : 0; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
-		public static float GetFloat(string key) { return prefs.TryGetValue(key, out object value) && value is float f ? f : 0f; }
+		public static float GetFloat(string key, float defaultValue = 0f) { return prefs.TryGetValue(key, out object value) && value is float f ? f : defaultValue; }
 	}
 
 	public static class Application
