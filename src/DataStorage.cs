@@ -37,16 +37,14 @@ public class DataStorage : MonoBehaviour {
 
 	public void DrivingMode(DrivingControl value)
 	{
-	int convValue = (int)value;
-	PlayerPrefs.SetInt ("DrivingMode", convValue);
+	PlayerPrefs.SetInt ("DrivingMode", (int)value);
 	driving_control = value;
 	}
 
 	public DrivingControl DrivingMode()
 	{
 	// Stored as an int. An unset key reads 0, the first enum value.
-	DrivingControl getValue = (DrivingControl)PlayerPrefs.GetInt ("DrivingMode");
-	return getValue;
+	return (DrivingControl)PlayerPrefs.GetInt ("DrivingMode");
 	}
 
 	public void Level(int level)

@@ -66,10 +66,9 @@ public class DualControl : MonoBehaviour {
 			vc.throttleInput = velocity;
 			vc.steerInput = steer_wheel.GetClampedValue ();
 			
-			// handbrakeInput is numeric, so true becomes 1 and false becomes 0.
-			int temp = System.Convert.ToInt32 (handbrake);
 			vc.brakeInput = brake;
-			vc.handbrakeInput = temp;
+			// handbrakeInput is numeric, so true becomes 1 and false becomes 0.
+			vc.handbrakeInput = System.Convert.ToInt32 (handbrake);
 
 			back_part_vc.steerInput = back_part_steer.GetClampedValue();
 			}
@@ -122,8 +121,7 @@ public class DualControl : MonoBehaviour {
 	/// </summary>
 	public void StopInput(bool value)
 	{
-		int temp = System.Convert.ToInt32 (value);
-		Brake(temp);
+		Brake(System.Convert.ToInt32 (value));
 		handbrake = value;
 		Debug.Log ("StopInput");
 		GamePlayInfo.instance.player.GetComponent<EVP.RigidbodyPause> ().pause = value;

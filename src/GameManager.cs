@@ -138,9 +138,8 @@ public class GameManager : MonoBehaviour {
 	public void VehicleControls(bool value)
 	{
 		vehicle_controls.SetActive (value);
-		int temp = (int)DataStorage.instance.driving_control;
 		// The child index is the DrivingControl value, so child order must match the enum.
-		vehicle_controls.transform.GetChild (temp).gameObject.SetActive(value);
+		vehicle_controls.transform.GetChild ((int)DataStorage.instance.driving_control).gameObject.SetActive(value);
 	}
 
  	public void SingleControlUI(bool value)
