@@ -82,11 +82,7 @@ public class DualControl : MonoBehaviour {
         race = true;
         race_image.sprite = race_sprites[1];
         velocity = 1;
-        if (gear > 0)
-			{
-		        velocity = velocity ;
-			}
-		else
+        if (gear <= 0)
 			{ 
 		         velocity = velocity *-1;
 			}
