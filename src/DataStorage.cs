@@ -67,9 +67,9 @@ public class DataStorage : MonoBehaviour {
 		return PlayerPrefs.GetInt ("FreeMode");
 	}
 
-	public void SoundVolume(float temp)
+	public void SoundVolume(float value)
 	{
-		PlayerPrefs.SetFloat ("Sound", temp);
+		PlayerPrefs.SetFloat ("Sound", value);
 	}
 
 	public float SoundVolume()
@@ -77,9 +77,9 @@ public class DataStorage : MonoBehaviour {
 		return PlayerPrefs.GetFloat ("Sound");
 	}
 
-	public void MusicVolume(float temp)
+	public void MusicVolume(float value)
 	{
-		PlayerPrefs.SetFloat ("Music", temp);
+		PlayerPrefs.SetFloat ("Music", value);
 	}
 
 	public float MusicVolume()

@@ -37,9 +37,9 @@ public class LoadingScene : MonoBehaviour {
 
         // Start assigns async before its first yield and runs before the first Update. A progress
         // of 0.45 shows "45%".
-        int progres= (int)(async.progress*100f);
-        Debug.Log(progres);
-        progress.text = string.Empty + progres + "%";
+        int percent= (int)(async.progress*100f);
+        Debug.Log(percent);
+        progress.text = string.Empty + percent + "%";
 
     }
 
